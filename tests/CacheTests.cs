@@ -26,8 +26,8 @@ namespace Plugin.Tests {
         public void ValuesSetAreReadBackByALaterCacheAndRemoveDropsOne() {
             var cache = Builder("region").GetCache<string>();
             cache.Set("a", "1");
+            cache.Set("b/c:?", "0");
             cache.Set("b/c:?", "2");
-            cache.Set("a", "3");
             cache.Remove("a");
 
             var later = Builder("region").GetCache<string>();
